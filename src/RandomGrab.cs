@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Animator state hook with empty enter and exit handlers.
+/// </summary>
+public class RandomGrab : StateMachineBehaviour {
+
+     // OnStateEnter is called before OnStateEnter is called on any state inside this state machine
+     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
+            
+     }
+
+     // OnStateExit is called before OnStateExit is called on any state inside this state machine
+     override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
+			
+	 }
+}
