@@ -502,8 +502,8 @@ public class EventHandler : MonoBehaviour
 	{
         player.GetComponent<PlayerController>().MeleeAttack();
 
-        // Schedules DisbaleKillIt, which clears KillIt on NPCDetector, a different component from
-        // the one DisableKillIt clears.
+        // The attack opens the detector's kill window; DisbaleKillIt closes it on the level's
+        // detector, the same one that DisableKillIt clears.
         Invoke("DisbaleKillIt", 1.042f);
     }
     

@@ -5,10 +5,8 @@ using System.Collections;
 /// Handles a kill while KillIt is set: counts the prey, plays effects, then carries the body in the
 /// jaw and destroys it.
 /// </summary>
-public class NPCDetectorCougarEdition : MonoBehaviour
+public class NPCDetectorCougarEdition : NPCDetector
 {
-    [HideInInspector]
-    public bool KillIt;
     Animator PlayerAnim;
 
     public Transform Jaw;
@@ -96,7 +94,7 @@ public class NPCDetectorCougarEdition : MonoBehaviour
                 }
             }
             StartCoroutine(AssignRotation(collide));
-            collide.GetComponent<PerformanceOptimization>().enabled = false;
+            collide.GetComponent<RendrerPerformanceOptimization>().enabled = false;
             collide.GetComponent<Rigidbody>().isKinematic = true;
             StartCoroutine(DisapperEnemyOrAniaml(collide));
         }

@@ -5,10 +5,6 @@ public class PlayerController : Player
 { //player controll movement logic
 
 
-    float speed;
-    float backSpeed;
-    float rotateSpeed;
-
     private bool isBusy;
     public bool isAttack;
     private bool isJump;
