@@ -344,7 +344,9 @@ public static class MountainLionLevel
         hydrantWater.waterEffect = Make("HydrantWater", hydrant, Vector3.zero);
         hydrantWater.waterEffect.SetActive(false);
 
+        // The whale dives a little as it swims, taking its rider under water.
         GameObject whale = Make("Whale", null, new Vector3(0, -1, 50), "Whale");
+        whale.transform.localEulerAngles = new Vector3(8, 0, 0);
         whale.AddComponent<BoxCollider>().isTrigger = true;
         whale.AddComponent<HumpbackWhaleRideController>();
 

@@ -72,17 +72,20 @@ public class CameraPositionController : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Brings the follow anchor back from SetWhaleCamera's pose to where it was before, over the
+	/// same time.
+	/// </summary>
 	public IEnumerator ResetWhaleCamera()
 	{
-		float lerpPercentage = 0;
+		float lerpPercentage = 100;
 		float changeYAxis = 2;
 		float changeZAxis = 14;
 		float cameraSwitchSpeed = 300;
 
 		float   positionY=0;
 		float positionZ=0;
-		Vector3 cameraOriginalPosition=originalCamera.localPosition;
-		// lerpPercentage starts at 0, so this loop body never runs and the anchor is not moved.
+		Vector3 cameraOriginalPosition=originalCamera.localPosition - new Vector3 (0, changeYAxis, -changeZAxis);
 		while (lerpPercentage > 0) 
 		{
 			lerpPercentage -= Time.deltaTime * cameraSwitchSpeed;

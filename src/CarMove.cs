@@ -62,7 +62,7 @@ public class CarMove : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Vibrates the device when the car hits the player.
+    /// Vibrates the device and knocks the player down when the car hits the player.
     /// </summary>
     void OnCollisionEnter(Collision collide)
     {
@@ -70,6 +70,7 @@ public class CarMove : MonoBehaviour {
             if (collide.gameObject.CompareTag("Player"))
             {
                 Handheld.Vibrate();
+                collide.gameObject.GetComponent<PlayerController>().CarHit();
             }
     }
 }

@@ -33,7 +33,6 @@ public class EventHandler : MonoBehaviour
 
     public CanvasGroup playerHealthPanel;
     public Image playerHealthBar;
-    private float updatedPlayerHealth;
     private float playerHealthDisplayDuration;
     private float playerHitTimeStamp;
     
@@ -170,13 +169,12 @@ public class EventHandler : MonoBehaviour
             player.GetComponent<PlayerController>().MeleeAttack();
         }
 
-        // This only moves the timestamp forward every playerHealthDisplayDuration seconds; it
-        // never hides the bar.
+        // The bar shown on a hit hides playerHealthDisplayDuration seconds after the last hit.
         if (Variables.isPlayerHealthBarShowing)
         {
             if (Time.time > playerHealthDisplayDuration + playerHitTimeStamp)
             {
-                playerHitTimeStamp = Time.time;
+                hidePlayerHealthBar();
             }
         }
 
@@ -252,9 +250,8 @@ public class EventHandler : MonoBehaviour
 
     public void setPlayerHealth(int currentHealth, int totalHealth)
     {
-        // Stores the fraction but does not touch the bar image. A totalHealth of 0 gives NaN or
-        // infinity, not an exception, because of the float division.
-        updatedPlayerHealth = (float)currentHealth / totalHealth;
+        // Float division, as for the enemy: 30 of 120 gives a fill of 0.25.
+        playerHealthBar.fillAmount = (float)currentHealth / totalHealth;
     }
 
     public void setPlayerHitTimeStamp()
@@ -519,10 +516,26 @@ public class EventHandler : MonoBehaviour
 
     public void OnFireBallSpellCastClick()
     {
+        castSpell(0, UserPrefs.fireSpellCounter, "Spells/FireBall");
     }
 
     public void OnThunderBallSpellCastClick()
     {
+        castSpell(1, UserPrefs.thunderSpellCounter, "Spells/ThunderBall");
+    }
+
+    /// <summary>
+    /// With a spell of that kind left, makes it at the player, facing the player's way, throws it
+    /// and consumes it; with none left, nothing happens.
+    /// </summary>
+    void castSpell(int spellID, int spellsLeft, string spellPath)
+    {
+        if (spellsLeft > 0)
+        {
+            var spell = Instantiate(Resources.Load(spellPath), player.transform.position, player.transform.rotation) as GameObject;
+            spell.GetComponent<Spell>().throwSpell();
+            setSpellCounter(spellID, true);
+        }
     }
 
     public void OnResetClick()
@@ -704,10 +717,13 @@ public class EventHandler : MonoBehaviour
         playerAnimator.SetBool("NormalAttack", false);
     }
     /// <summary>
-    /// JumpAttack never clears its animator bool here; only KillIt is reset, after 0.8 s.
+    /// Starts the player's jump. JumpAttack never clears its animator bool here; only KillIt is
+    /// reset, after 0.8 s.
     /// </summary>
     public void JumpAttack()
     {
+        PlayerController playerController = player.GetComponent<PlayerController>();
+        playerController.StartCoroutine(playerController.Jump());
         playerAnimator.SetBool("JumpAttack", true);
         NPCDetectByCougar.KillIt = true;
         Invoke("DisableKillIt", 0.8f);

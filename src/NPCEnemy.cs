@@ -19,9 +19,19 @@ public class NPCEnemy : NPC
     protected float attackDuration;
     protected float attackTimeStamp;
 
+    /// <summary>
+    /// The damage comes off the health, the enemy health bar shows what is left, and at no health
+    /// the death animation plays.
+    /// </summary>
     public virtual void getHit(int damage)
     {
-
+        npcHealth.reduceHealth(damage);
+        eventHandler.showEnemyHealthBar();
+        eventHandler.setEnemyHealth(npcHealth.getCurrentHealth(), npcHealth.getTotalHealth());
+        if (npcHealth.getDeathStatus())
+        {
+            NPCAnim.deathAnimation();
+        }
     }
 
     public void setParameters(float casualSpeed, float chaseSpeed)

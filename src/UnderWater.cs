@@ -28,18 +28,18 @@ public class UnderWater : MonoBehaviour
     
     void LateUpdate()
     {
-                // Bubbles play only while this transform is below underwaterLevel; both branches
-                // restore the render settings saved in Start.
+                // Below underwaterLevel the bubbles play and the view fogs over in the blue-green
+                // colour of Start, with no skybox; above it the settings saved in Start come back.
                 if (cameraTransform.position.y < underwaterLevel)
                 {
                     if (!bubbles.isPlaying)
                         bubbles.Play();
 
 
-                    RenderSettings.fog = defaultFog;
-                    RenderSettings.fogColor = defaultFogColor;
+                    RenderSettings.fog = true;
+                    RenderSettings.fogColor = Camera.main.backgroundColor;
                     RenderSettings.fogDensity = defaultFogDensity;
-                    RenderSettings.skybox = defaultSkybox;
+                    RenderSettings.skybox = noSkybox;
                 }
                 else
                 {
