@@ -137,22 +137,27 @@ public static class Program
 
     /// <summary>
     /// The game state, the time, the prey count and timer labels, the run and health bars, the
-    /// player's coins, score and gems, and the player's position.
+    /// player's coins, score and gems, and the player's position. What the HUD hides shows as "-".
     /// </summary>
     public static string Status()
     {
-        EventHandler hud = GameObject.FindWithTag("Hud").GetComponent<EventHandler>();
-        GameObject player = GameObject.FindWithTag("Player");
         return string.Format(CultureInfo.InvariantCulture,
-            "state={0} time={1:0.00} prey={2} timer={3} run={4:0.00} health={5:0.00} coins={6} score={7} gems={8} position={9}",
-            SingeltonBase<GameManager>.Instance.GetCurrentGameState(), Time.time, hud.preyCountLabel.text,
-            Label(GameObject.FindWithTag("lbl_TimeHUD")), hud.runBar.fillAmount, hud.playerHealthBar.fillAmount,
-            UserPrefs.totalCoins, UserPrefs.totalScore, UserPrefs.totalGems, player.transform.position);
+            "state={0} time={1:0.00} prey={2} timer={3} run={4} health={5} coins={6} score={7} gems={8} position={9}",
+            SingeltonBase<GameManager>.Instance.GetCurrentGameState(), Time.time, Label("lbl_PreyCount"),
+            Label("lbl_TimeHUD"), Fill("bar_RunFill"), Fill("bar_HealthFill1"),
+            UserPrefs.totalCoins, UserPrefs.totalScore, UserPrefs.totalGems, GameObject.FindWithTag("Player").transform.position);
     }
 
-    static string Label(GameObject label)
+    static string Label(string name)
     {
+        GameObject label = GameObject.Find(name);
         string text = label == null ? string.Empty : label.GetComponent<Text>().text;
         return text.Length == 0 ? "-" : text;
+    }
+
+    static string Fill(string name)
+    {
+        GameObject bar = GameObject.Find(name);
+        return bar == null ? "-" : bar.GetComponent<Image>().fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
     }
 }
