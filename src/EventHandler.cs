@@ -250,7 +250,8 @@ public class EventHandler : MonoBehaviour
 
     public void setPlayerHealth(int currentHealth, int totalHealth)
     {
-        // Float division, as for the enemy: 30 of 120 gives a fill of 0.25.
+        // A totalHealth of 0 gives NaN or infinity, not an exception, because of the float
+        // division.
         playerHealthBar.fillAmount = (float)currentHealth / totalHealth;
     }
 
