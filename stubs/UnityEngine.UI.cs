@@ -5,7 +5,6 @@ namespace UnityEngine.UI
     public class Image : MonoBehaviour
     {
         public Sprite sprite;
-        public Color color = Color.white;
         float fill = 1f;
 
         public float fillAmount

@@ -309,8 +309,6 @@ public class Component : Object
 public class Behaviour : Component
 {
     public bool enabled = true;
-
-    public bool isActiveAndEnabled { get { return enabled && go != null && go.activeInHierarchy; } }
 }
 
 public sealed class Coroutine
@@ -380,14 +378,6 @@ public class MonoBehaviour : Behaviour
         EngineHost.coroutines.Add(co);
         EngineHost.Advance(co);
         return co;
-    }
-
-    public void StopAllCoroutines()
-    {
-        foreach (Coroutine co in EngineHost.coroutines)
-        {
-            if (ReferenceEquals(co.owner, this)) co.stopped = true;
-        }
     }
 }
 
@@ -798,19 +788,9 @@ public static class Mathf
         return value < 0f ? 0f : value > 1f ? 1f : value;
     }
 
-    public static float Clamp(float value, float min, float max)
-    {
-        return value < min ? min : value > max ? max : value;
-    }
-
     public static int RoundToInt(float f)
     {
         return (int)Math.Round(f);
-    }
-
-    public static float Abs(float f)
-    {
-        return Math.Abs(f);
     }
 }
 
@@ -828,13 +808,6 @@ public struct Color
         this.b = b;
         this.a = a;
     }
-
-    public Color(float r, float g, float b) : this(r, g, b, 1f)
-    {
-    }
-
-    public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-    public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 
     public static bool operator ==(Color x, Color y)
     {
@@ -914,7 +887,6 @@ public class Animator : Behaviour
     public void SetFloat(string name, float value) { floats[name] = value; }
     public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
     public void SetTrigger(string name) { triggers.Add(name); }
-    public void ResetTrigger(string name) { triggers.Remove(name); }
     public int GetLayerIndex(string layerName) { return layerName == "Base Layer" ? 0 : -1; }
     public bool HasState(int layerIndex, int stateID) { return false; }
 
@@ -1112,25 +1084,13 @@ public class Sprite : Object
 
 public class Texture2D : Object
 {
-    readonly int w, h;
-
     public Texture2D(int width, int height)
     {
-        w = width;
-        h = height;
     }
-
-    public int width { get { return w; } }
-    public int height { get { return h; } }
 }
 
 public static class Debug
 {
-    public static void Log(object message)
-    {
-        Console.WriteLine(message == null ? "Null" : message.ToString());
-    }
-
     public static void LogError(object message)
     {
         string text = message == null ? "Null" : message.ToString();
@@ -1180,12 +1140,6 @@ public static class Application
     {
         int index = EngineHost.levels.FindIndex(l => l.Key == name);
         if (index < 0) throw new ArgumentException("Level '" + name + "' is not registered and cannot be loaded.");
-        LoadLevel(index);
-    }
-
-    public static void LoadLevel(int index)
-    {
-        if (index < 0 || index >= EngineHost.levels.Count) throw new ArgumentException("Level " + index + " is not registered and cannot be loaded.");
         if (EngineHost.inStep) EngineHost.pendingLevel = index;
         else EngineHost.LoadLevelNow(index);
     }
@@ -1286,8 +1240,6 @@ public static class PlayerPrefs
 
     public static int GetInt(string key) { return GetInt(key, 0); }
     public static void SetInt(string key, int value) { Values[key] = value; }
-    public static bool HasKey(string key) { return Values.ContainsKey(key); }
-    public static void DeleteAll() { Values.Clear(); }
 
     public static void Save()
     {
