@@ -74,6 +74,7 @@ public class HudTests
         Assert.True(Variables.isPaused);
         Assert.Equal(0f, GameObject.FindWithTag("Player").transform.position.z);
         Assert.Equal(1, SingeltonBase<AdsManager>.Instance.adsAsked);
+        Assert.Equal("BUTTONCLICKSOUND", SingeltonBase<SoundManager>.Instance.effectSource.clip.name);
     }
 
     [Fact]

@@ -121,6 +121,7 @@ public class HuntTests
         Assert.Equal(coins + Constants.CHALLENGE_REWARD, UserPrefs.totalCoins);
         Assert.Equal(UserPrefs.totalCoins, PlayerPrefs.GetInt("totalCoins"));
         Assert.False(Play.Get<PlayerController>("Player").enabled);
+        Assert.True(SingeltonBase<SoundManager>.Instance.musicSource.mute);
         Assert.Equal(Play.Get<Transform>("Player").position.z, LoinGenration.CrocodilePosition.z);
         Play.Do("wait 5.5");
         Assert.Equal(GameManager.GameState.LEVELCOMPLETE, Play.State);

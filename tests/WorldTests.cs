@@ -53,6 +53,18 @@ public class WorldTests
     }
 
     [Fact]
+    public void CameraFollowsThePlayerAtTheSetDistance()
+    {
+        Play.Load();
+        Transform camera = GameObject.FindWithTag("MainCamera").transform;
+        Play.Do("axis Vertical 1", "wait 2", "axis Vertical 0", "wait 3");
+        Assert.True(Vector3.Distance(new Vector3(0, 2, 1), camera.position) < 0.01f);
+        Variables.cameraDistance = 8f;
+        Play.Do("wait 3");
+        Assert.True(Vector3.Distance(new Vector3(0, 2, -2), camera.position) < 0.01f);
+    }
+
+    [Fact]
     public void CameraRisesNearTerrainAndComesBackAfter()
     {
         Play.Load();
