@@ -63,6 +63,8 @@ public static class Program
 
     static string Send(string[] words)
     {
+        // As in the engine, a loaded level has started before input or a contact reaches it.
+        EngineHost.StartPending();
         GameObject target = GameObject.Find(words[1]);
         if (target == null)
         {

@@ -1305,15 +1305,7 @@ public static class EngineHost
             stepIndex++;
             Time.deltaTime = FixedStep * Time.timeScale;
             now += Time.deltaTime;
-            MonoBehaviour[] behaviours = components.OfType<MonoBehaviour>().ToArray();
-            foreach (MonoBehaviour b in behaviours)
-            {
-                if (b.destroyed || !b.awoken || b.started || !b.enabled || b.go.isAsset || !b.go.activeInHierarchy) continue;
-                b.started = true;
-                object result = CallMessage(b, "Start");
-                IEnumerator routine = result as IEnumerator;
-                if (routine != null && !b.destroyed && b.go.activeInHierarchy) b.StartCoroutine(routine);
-            }
+            MonoBehaviour[] behaviours = StartPending();
             RunUpdates(behaviours, "Update");
             RunInvokes();
             RunCoroutines();
@@ -1330,6 +1322,24 @@ public static class EngineHost
             pendingLevel = -1;
             LoadLevelNow(level);
         }
+    }
+
+    /// <summary>
+    /// Runs Start on every active component that has not started yet, as the engine does before
+    /// a frame's input reaches a loaded level; returns the behaviours that were live.
+    /// </summary>
+    public static MonoBehaviour[] StartPending()
+    {
+        MonoBehaviour[] behaviours = components.OfType<MonoBehaviour>().ToArray();
+        foreach (MonoBehaviour b in behaviours)
+        {
+            if (b.destroyed || !b.awoken || b.started || !b.enabled || b.go.isAsset || !b.go.activeInHierarchy) continue;
+            b.started = true;
+            object result = CallMessage(b, "Start");
+            IEnumerator routine = result as IEnumerator;
+            if (routine != null && !b.destroyed && b.go.activeInHierarchy) b.StartCoroutine(routine);
+        }
+        return behaviours;
     }
 
     public static void Run(float seconds)

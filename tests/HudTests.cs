@@ -106,6 +106,16 @@ public class HudTests
     }
 
     [Fact]
+    public void ButtonPressedRightAfterTheLevelLoadsOrResetsStartsTheRun()
+    {
+        Play.Load();
+        Play.Do("send HUD OnRunBtnClick", "wait 1");
+        Assert.Equal(0.9f, Play.Get<Image>("bar_RunFill").fillAmount, 2);
+        Play.Do("send HUD OnResetClick", "send HUD OnRunBtnClick", "wait 1");
+        Assert.Equal(0.9f, Play.Get<Image>("bar_RunFill").fillAmount, 2);
+    }
+
+    [Fact]
     public void FirstLevelPromptsAttackThenJumpOnTheFirstPrey()
     {
         Play.Load(0);
