@@ -371,6 +371,7 @@ public static class MountainLionLevel
         dog.AddComponent<Rigidbody>();
         NPCAlly ally = dog.AddComponent<NPCAlly>();
         ally.initializeComponents();
+        ally.getPlayer();
         ally.setParameters(1, 3, 5, 2);
     }
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The level around the hunt: the car, the horn, the hydrant, the camera, the hint arrow and the
-/// quest NPC.
+/// The level around the hunt: the car, the horn, the hydrant, the camera, the hint arrow, the
+/// quest NPC and the ally.
 /// </summary>
 public class WorldTests
 {
@@ -108,7 +108,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void QuestHolderTurnsHalfARoundEachTimeItWalksAgain()
+    public void QuestHolderTurnsHalfARoundEachTimeItWalksAgainAndTheDogFollowsThePlayer()
     {
         Play.Load();
         Transform holder = GameObject.Find("QuestHolder").transform;
@@ -116,6 +116,13 @@ public class WorldTests
         Assert.Equal(90f, holder.eulerAngles.y, 0);
         Play.Do("wait 0.6");
         Assert.Equal(180f, holder.eulerAngles.y, 1);
+
+        Transform dog = GameObject.Find("Dog").transform;
+        Vector3 player = GameObject.FindWithTag("Player").transform.position;
+        float distance = Vector3.Distance(dog.position, player);
+        Play.Do("send Dog followPlayer");
+        Assert.True(Vector3.Distance(dog.position, player) < distance);
+        Assert.True(dog.eulerAngles.y > 0f && dog.eulerAngles.y < 90f);
     }
 
     [Fact]
