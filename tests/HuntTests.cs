@@ -149,4 +149,40 @@ public class HuntTests
         Play.Do("wait 5.5");
         Assert.Equal(GameManager.GameState.LEVELCOMPLETE, Play.State);
     }
+
+    [Fact]
+    public void AnimatorStateHooksClearTheirFlagsOnTheirEnterOrExit()
+    {
+        Play.Load();
+        Animator animator = Play.Get<Animator>("Player");
+        string[] flags = { "Run", "Walk", "Swim", "GetHit", "BiteLow", "BiteHigh", "Attack", "Death", "JumpAttack", "NormalAttack" };
+        var hooks = new (StateMachineBehaviour hook, string[] clearedOnEnter, string[] clearedOnExit)[]
+        {
+            (new Walk(), new[] { "Run", "Swim", "GetHit", "BiteLow", "BiteHigh" }, new string[0]),
+            (new setRunTrue(), new[] { "BiteLow", "BiteHigh", "Walk", "Swim", "GetHit" }, new string[0]),
+            (new Idle(), new[] { "Attack" }, new string[0]),
+            (new Death(), new[] { "Death" }, new string[0]),
+            (new JumpAttack(), new string[0], new[] { "JumpAttack" }),
+            (new NormalAttack(), new string[0], new[] { "NormalAttack" }),
+            (new RunForNPC(), new[] { "Walk" }, new string[0]),
+            (new WalkForNPC(), new[] { "Run" }, new string[0])
+        };
+        foreach (var state in hooks)
+        {
+            foreach (string flag in flags)
+            {
+                animator.SetBool(flag, true);
+            }
+            state.hook.OnStateEnter(animator, new AnimatorStateInfo(), 0);
+            foreach (string flag in flags)
+            {
+                Assert.Equal(System.Array.IndexOf(state.clearedOnEnter, flag) < 0, animator.GetBool(flag));
+            }
+            state.hook.OnStateExit(animator, new AnimatorStateInfo(), 0);
+            foreach (string flag in state.clearedOnExit)
+            {
+                Assert.False(animator.GetBool(flag), state.hook.GetType().Name + " leaves " + flag);
+            }
+        }
+    }
 }
