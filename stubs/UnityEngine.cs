@@ -1326,7 +1326,8 @@ public static class EngineHost
 
     /// <summary>
     /// Runs Start on every active component that has not started yet, as the engine does before
-    /// a frame's input reaches a loaded level; returns the behaviours that were live.
+    /// a frame's input reaches a loaded level; returns the behaviours it looked at, which the
+    /// frame then updates.
     /// </summary>
     public static MonoBehaviour[] StartPending()
     {
