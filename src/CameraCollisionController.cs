@@ -118,8 +118,9 @@ public class CameraCollisionController : MonoBehaviour {
 			positionChangeZ = cameraBodyUpTranform.localPosition.z - cameraOriginalPosition.z;
 			rotationChangeX = cameraBodyUpTranform.localEulerAngles.x - cameraOriginalRotation.x;
 
-			// A new coroutine is started on every entry without stopping earlier ones; they all
-			// advance the same lerpPercentage.
+			// The blend still running is stopped first, as both move the same lerpPercentage; the
+			// new one goes on from where that one reached.
+			StopAllCoroutines ();
 			StartCoroutine (OnCollisionCameraSwitch ());
 		} else if (obj.CompareTag ("MermaidHome")) {
 
@@ -128,6 +129,7 @@ public class CameraCollisionController : MonoBehaviour {
 			positionChangeZ = cameraBodyCloseUpTransform.localPosition.z - cameraOriginalPosition.z;
 			rotationChangeX = cameraBodyCloseUpTransform.localEulerAngles.x - cameraOriginalRotation.x;
 
+			StopAllCoroutines ();
 			StartCoroutine (OnCollisionCameraSwitch ());
 		}
 
@@ -142,6 +144,7 @@ public class CameraCollisionController : MonoBehaviour {
 			positionChangeZ = cameraBodyUpTranform.localPosition.z - cameraOriginalPosition.z;
 			rotationChangeX = cameraBodyUpTranform.localEulerAngles.x - cameraOriginalRotation.x;
 
+			StopAllCoroutines ();
 			StartCoroutine (OnNoCollisionCameraSwitch ());
 		} else if (obj.CompareTag ("MermaidHome")) {
 
@@ -150,6 +153,7 @@ public class CameraCollisionController : MonoBehaviour {
 			positionChangeZ = cameraBodyCloseUpTransform.localPosition.z - cameraOriginalPosition.z;
 			rotationChangeX = cameraBodyCloseUpTransform.localEulerAngles.x - cameraOriginalRotation.x;
 
+			StopAllCoroutines ();
 			StartCoroutine (OnNoCollisionCameraSwitch ());
 		}
 

@@ -364,6 +364,19 @@ public class MonoBehaviour : Behaviour
         EngineHost.CancelInvokes(this, methodName);
     }
 
+    public bool IsInvoking(string methodName)
+    {
+        return EngineHost.IsInvoking(this, methodName);
+    }
+
+    public void StopAllCoroutines()
+    {
+        foreach (Coroutine co in EngineHost.coroutines)
+        {
+            if (ReferenceEquals(co.owner, this)) co.stopped = true;
+        }
+    }
+
     public Coroutine StartCoroutine(IEnumerator routine)
     {
         if (routine == null) throw new NullReferenceException("routine is null");
@@ -1498,6 +1511,11 @@ public static class EngineHost
             if (ReferenceEquals(e.owner, owner) && (method == null || e.method == method)) e.cancelled = true;
         }
         invokes.RemoveAll(e => e.cancelled);
+    }
+
+    internal static bool IsInvoking(MonoBehaviour owner, string method)
+    {
+        return invokes.Any(e => ReferenceEquals(e.owner, owner) && e.method == method && !e.cancelled);
     }
 
     static void RunInvokes()

@@ -74,6 +74,10 @@ public class WorldTests
         Assert.Equal(20f, body.localEulerAngles.x, 2);
         Play.Do("send MainCamera OnTriggerExit Hill", "wait 0.5");
         Assert.Equal(Vector3.zero, body.localPosition);
+
+        // Left before the rise is over: the blend turns back instead of sticking halfway.
+        Play.Do("send MainCamera OnTriggerEnter Hill", "wait 0.1", "send MainCamera OnTriggerExit Hill", "wait 0.5");
+        Assert.Equal(Vector3.zero, body.localPosition);
     }
 
     [Fact]
