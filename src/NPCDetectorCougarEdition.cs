@@ -70,9 +70,9 @@ public class NPCDetectorCougarEdition : NPCDetector
                  GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().SetFloat("MovementFactor", 0);
             }
             col = collide;
-            // col is shared by all pending calls; a later kill overwrites it before this timed
-            // call runs.
-            Invoke("GetTarget", 3.5f);
+            // col is shared by all pending kills, so the timed call points it at this prey again
+            // before it runs.
+            StartCoroutine(ForPrey(collide, 3.5f, GetTarget));
             SharedCodeAnimalHuman(collide);
 
             if (collide.gameObject.name.Contains("Female"))
@@ -206,7 +206,7 @@ public class NPCDetectorCougarEdition : NPCDetector
             collide.gameObject.transform.localRotation = Quaternion.Euler(85.37462f, 130.9958f, 323.8658f);
         }
         // Releases and destroys the carried prey 2.75 s after the grab.
-        Invoke("SetFree", 2.75f);
+        StartCoroutine(ForPrey(collide, 2.75f, SetFree));
     }
     /// <summary>
     /// Releases whatever col holds now, then clears it so a repeated call does nothing.
@@ -227,10 +227,20 @@ public class NPCDetectorCougarEdition : NPCDetector
     IEnumerator DisapperEnemyOrAniaml(Collider collide)
     {
 
-        col = collide;
         yield return new WaitForSeconds(4.25f);
+        col = collide;
         GrabObject(collide);
 
+    }
+    /// <summary>
+    /// Runs a kill's timed step once the delay is over, with col pointed at that kill's prey, as a
+    /// later kill may have taken col in the meantime.
+    /// </summary>
+    IEnumerator ForPrey(Collider collide, float delay, System.Action step)
+    {
+        yield return new WaitForSeconds(delay);
+        col = collide;
+        step();
     }
     void ShortAttack()
     {

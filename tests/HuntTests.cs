@@ -87,6 +87,16 @@ public class HuntTests
         Play.Kill("Deer");
         Play.Do("wait 5");
         Assert.Equal("AnimalsObjects", GameObject.Find("Deer").transform.parent.name);
+
+        // A second kill before the first is carried off: each prey is carried and let go in turn.
+        Play.Kill("ArmyMan");
+        Play.Do("wait 2");
+        Play.Kill("Duck");
+        Play.Do("wait 4");
+        Assert.Same(jaw, GameObject.Find("ArmyMan").transform.parent);
+        Play.Do("wait 4");
+        Assert.Null(GameObject.Find("ArmyMan"));
+        Assert.Null(GameObject.Find("Duck"));
     }
 
     [Fact]
