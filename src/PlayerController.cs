@@ -119,8 +119,7 @@ public class PlayerController : Player
         float targetColliderY = 2.1f;
         bool upDirection = true;
 
-        // Only a SetFree call clears isJump and ends this loop. The SetFree that MeleeAttack
-        // schedules after 0.32 s ends the loop too.
+        // Only a SetFree call clears isJump and ends this loop.
         while (isJump)
         {
             if (upDirection)
@@ -162,8 +161,7 @@ public class PlayerController : Player
     }
 
     /// <summary>
-    /// Shared end point for jump and attack timers. It clears all three flags, whichever action
-    /// scheduled it.
+    /// End point of the jump timer. It clears all three flags.
     /// </summary>
     void SetFree()
     {
@@ -182,15 +180,24 @@ public class PlayerController : Player
     {
         float attackTime = .32f;
 
-        // isAttack blocks re-entry until SetFree runs 0.32 s later.
+        // isAttack blocks re-entry until ResetAttack runs 0.32 s later.
         if (!isAttack)
         {
             isAttack = true;
             Attack();
-            Invoke("SetFree", attackTime);
+            Invoke("ResetAttack", attackTime);
         }
 
 
+    }
+
+    /// <summary>
+    /// End point of the attack timer. It clears the attack alone, so a jump or skid under way goes
+    /// on.
+    /// </summary>
+    void ResetAttack()
+    {
+        isAttack = false;
     }
 
 

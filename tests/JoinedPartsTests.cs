@@ -99,6 +99,10 @@ public class JoinedPartsTests
         Play.Do("wait 1");
         Assert.Equal(0f, body.center.y);
         Assert.True(Play.Get<Rigidbody>("Player").useGravity);
+
+        // An attack in mid-jump leaves the jump to run its course.
+        Play.Do("send HUD JumpAttack", "wait 0.1", "send HUD OnAttackDown", "wait 0.4");
+        Assert.True(body.center.y > 1f);
     }
 
     [Fact]
