@@ -62,6 +62,8 @@ public class ArrowDirectionController : MonoBehaviour {
         Variables.hintActive = true;
         // Objects are fetched again each call so that copies spawned after Start are found.
         allObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+        // The target is looked for afresh, so an earlier challenge's target is not kept.
+        currTarget = null;
 
         if ( isFetchingQuest() )
         {
@@ -77,9 +79,8 @@ public class ArrowDirectionController : MonoBehaviour {
                 }
 
             }
-            // targets is never null here; if no match was found, First throws on the empty
-            // collection.
-            if (targets != null)
+            // With no match, targets is empty and currTarget stays null.
+            if (targets.Count > 0)
             {
                 currTarget = targets.First().Value;
             }
@@ -100,6 +101,12 @@ public class ArrowDirectionController : MonoBehaviour {
                 }
             }
             
+        }
+        // With no copy of the target in the scene there is nothing to point at.
+        if (currTarget == null)
+        {
+            HideArrow();
+            return;
         }
         // A sparkle effect is shown on the target if it has either item controller.
         if (currTarget.GetComponent<GoAndGetItemsController>() != null)

@@ -95,6 +95,11 @@ public class WorldTests
         Play.Do("send Manager HideArrow");
         Assert.False(Play.Get<MeshRenderer>("ArrowMesh").enabled);
         Assert.False(Variables.hintActive);
+
+        // With no quest holder in the level there is nothing to point at.
+        Object.Destroy(GameObject.Find("QuestHolder"));
+        Play.Do("wait 0.1", "send Manager EnableHintArrow");
+        Assert.False(Play.Get<MeshRenderer>("ArrowMesh").enabled);
     }
 
     [Fact]
@@ -109,6 +114,12 @@ public class WorldTests
         Vector3 toOctopus = GameObject.Find("Octopus").transform.position - arrow.position;
         Assert.True(Vector3.Angle(arrow.forward, toOctopus) < 1f);
         Assert.True(GameObject.Find("Octopus").GetComponent<GoAndGetItemsController>().sparkleEffect.isPlaying);
+
+        // The next area's creature is not in the level: the arrow no longer points at the octopus.
+        Variables.areaID = 5;
+        Object.Destroy(GameObject.Find("Dolphin"));
+        Play.Do("wait 0.1", "send Manager EnableHintArrow");
+        Assert.False(Play.Get<MeshRenderer>("ArrowMesh").enabled);
     }
 
     [Fact]
