@@ -164,4 +164,19 @@ public class JoinedPartsTests
         Assert.False(Variables.isWhaleArea);
         Assert.Equal(0f, Play.Get<CanvasGroup>("TriggerButton").alpha);
     }
+
+    [Fact]
+    public void DecorationPropsAreWrittenAndReadBackAsXml()
+    {
+        System.Collections.Hashtable props = new System.Collections.Hashtable();
+        props["Lamp"] = 2;
+        props["Fence"] = true;
+        var serializer = new System.Xml.Serialization.XmlSerializer(typeof(DecorationPropsSerializer));
+        var text = new System.IO.StringWriter();
+        serializer.Serialize(text, new DecorationPropsSerializer(props));
+
+        var read = (DecorationPropsSerializer)serializer.Deserialize(new System.IO.StringReader(text.ToString()));
+        Assert.Equal(2, read.propsData["Lamp"]);
+        Assert.Equal(true, read.propsData["Fence"]);
+    }
 }
