@@ -77,11 +77,12 @@ public class GameOverManager : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Runs only during GAMEPLAY, so repeated triggers cannot award the challenge reward twice.
+	/// Runs only during GAMEPLAY and not again while the switch to CAMERAROTATION is pending, so
+	/// repeated triggers cannot award the challenge reward twice.
 	/// </summary>
 	public	void LevelComplete()
 	{
-		if (SingeltonBase<GameManager>.Instance.GetCurrentGameState()==GameManager.GameState.GAMEPLAY) {
+		if (SingeltonBase<GameManager>.Instance.GetCurrentGameState()==GameManager.GameState.GAMEPLAY && !IsInvoking("setCameraRotation")) {
 			// Loads a blocking overlay so menus cannot be used during the ending sequence.
 			Instantiate(Resources.Load("uGUIMenus/UnInteractable"));
 			GetComponent<CameraDistanceController>().enabled=false;
