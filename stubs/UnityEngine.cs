@@ -1625,11 +1625,8 @@ public static class EngineHost
             MonoBehaviour b = c as MonoBehaviour;
             if (b != null)
             {
-                invokes.RemoveAll(e => ReferenceEquals(e.owner, b));
-                foreach (Coroutine co in coroutines)
-                {
-                    if (ReferenceEquals(co.owner, b)) co.stopped = true;
-                }
+                CancelInvokes(b, null);
+                b.StopAllCoroutines();
             }
         }
         o.destroyed = true;
