@@ -90,7 +90,7 @@ public class EventHandler : MonoBehaviour
     void Awake()
     {
         // The loading image is shown at once and hidden half a second after Start by
-        // DisbaleAfter2Sec.
+        // FinishLoading.
         LoadingImage.SetActive(true);
         if (Constants.currentLevelType.Equals(Constants.LevelType.HUMAN_KILLING))
         {
@@ -152,9 +152,8 @@ public class EventHandler : MonoBehaviour
         //Thumbnail
         thumbnail = new Texture2D(250, 200);
 
-        // Despite the method's name, the delay is 0.5 seconds; the radar is enabled only after
-        // this fires.
-        Invoke("DisbaleAfter2Sec", 0.5f);
+        // The radar is enabled only after this fires.
+        Invoke("FinishLoading", 0.5f);
         playerAnimator = player.GetComponent<Animator>();
     }
 
@@ -206,7 +205,7 @@ public class EventHandler : MonoBehaviour
         }
     }
 
-    void DisbaleAfter2Sec()
+    void FinishLoading()
     {
         LoadingImage.SetActive(false);
         Camera.main.GetComponent<Radar>().enabled = true;
@@ -413,8 +412,8 @@ public class EventHandler : MonoBehaviour
             Instantiate(Resources.Load("uGUIMenus/QuestPickPanel"));
             GameObject.FindWithTag("bg_Time").GetComponent<CanvasGroup>().alpha = 0;
             
-            string s = string.Empty;
-            if (Variables.currentChallengeArea == 0 || Variables.currentChallengeArea == 1 || Variables.currentChallengeArea == 2 || Variables.currentChallengeArea == 5) { s = "Indoor"; } else { s = "Outdoor"; }
+            string areaType = string.Empty;
+            if (Variables.currentChallengeArea == 0 || Variables.currentChallengeArea == 1 || Variables.currentChallengeArea == 2 || Variables.currentChallengeArea == 5) { areaType = "Indoor"; } else { areaType = "Outdoor"; }
             SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlay:LevelFailed"+UserPrefs.currentLevel);
             // adsStatus counts failures in this level, so the level-end ad shows on every second
             // failure: the 2nd, 4th and so on.

@@ -47,9 +47,9 @@ public class NPCDetectorCougarEdition : NPCDetector
                 }
                 else
                 {
-                    Transform tempDuck = GameObject.FindGameObjectWithTag("Jaw").transform.GetChild(1);
-                    tempDuck.parent = null;
-                    tempDuck.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+                    Transform heldPrey = GameObject.FindGameObjectWithTag("Jaw").transform.GetChild(1);
+                    heldPrey.parent = null;
+                    heldPrey.gameObject.GetComponent<Rigidbody>().isKinematic = false;
                 }
             }
         }
@@ -122,11 +122,11 @@ public class NPCDetectorCougarEdition : NPCDetector
     IEnumerator AnimalBlood(Collider collide)
     {
         yield return new WaitForSeconds(1.1f);
-        GameObject obj = (GameObject)Instantiate(Resources.Load("Effects/BloodSplat"), collide.transform.position + collide.transform.forward * 0.2f, Quaternion.identity);
+        GameObject bloodSplat = (GameObject)Instantiate(Resources.Load("Effects/BloodSplat"), collide.transform.position + collide.transform.forward * 0.2f, Quaternion.identity);
 
         if (collide.gameObject.name.Equals("Duck") || collide.gameObject.name.Equals("Eagle") || collide.gameObject.name.Equals("Sparrow"))
         {
-            Destroy(obj, 1.5f);
+            Destroy(bloodSplat, 1.5f);
         }
     }
     /// <summary>

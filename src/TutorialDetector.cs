@@ -10,19 +10,19 @@ public class TutorialDetector : MonoBehaviour
     Image AttackButtonImage;
     Image JumpButtonImage;
     Text jumpText;
-    Text t;
-    int i;
+    Text attackText;
+    int preyContacts;
     void Awake()
     {
-        // i limits the attack prompt to the first prey contact.
-        i = 0;
+        // preyContacts limits the attack prompt to the first prey contact.
+        preyContacts = 0;
         FindObjectOfType<Radar>().enabled = false;
         Invoke("EnableRadar", 2);
         // The UI references exist only on level 0, and OnTriggerEnter uses them only on level 0.
         if (UserPrefs.currentLevel == 0)
         {
             AttackButtonImage = GameObject.Find("AttackNowImage").GetComponent<Image>();
-            t = GameObject.Find("AttackNowText").GetComponent<Text>();
+            attackText = GameObject.Find("AttackNowText").GetComponent<Text>();
             JumpButtonImage = GameObject.Find("JumpNowImage").GetComponent<Image>();
             jumpText = GameObject.Find("JumpNowText").GetComponent<Text>();
 
@@ -55,13 +55,13 @@ public class TutorialDetector : MonoBehaviour
     }
     void OnTriggerEnter(Collider collide)
     {
-        if (UserPrefs.currentLevel == 0 && i == 0)
+        if (UserPrefs.currentLevel == 0 && preyContacts == 0)
         {
             if (collide.gameObject.CompareTag("Enemy") || collide.gameObject.CompareTag("Animal"))
             {
-                i++;
+                preyContacts++;
                 AttackButtonImage.enabled = true;
-                t.enabled = true;
+                attackText.enabled = true;
                 Invoke("DisableNow", 2.5f);
             }
         }
@@ -72,7 +72,7 @@ public class TutorialDetector : MonoBehaviour
     void DisableNow()
     {
         AttackButtonImage.enabled = false;
-        t.enabled = false;
+        attackText.enabled = false;
         JumpButtonImage.enabled = true;
         jumpText.enabled = true;
         Invoke("DisableJump", 2.5f);

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// contact in level 1.
 /// </summary>
 public class TutorialTrigger : MonoBehaviour {
-    bool check;
+    bool chasePromptShown;
     GameObject ChasePopup;
     void Awake()
     {
@@ -32,10 +32,10 @@ public class TutorialTrigger : MonoBehaviour {
 	}
     void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.CompareTag("Enemy") && UserPrefs.currentLevel == 1 && !check)
+        if (col.gameObject.CompareTag("Enemy") && UserPrefs.currentLevel == 1 && !chasePromptShown)
         {
             // Set first so later enemy contacts do not repeat the prompt or the analytics event.
-            check = true;
+            chasePromptShown = true;
             ChasePopup.GetComponent<Image>().enabled = true;
             ChasePopup.transform.GetChild(0).GetComponent<Text>().text = "Chase To Kill";
             SingeltonBase<GAManager>.Instance.LogDesignEvent("Tutorial:ChaseEnabled");
