@@ -586,11 +586,9 @@ public class EventHandler : MonoBehaviour
 
     public void OnCameraBtnClick()
     {
-        var preference = UserPrefs.currentCameraControl;
-
         // Cycles the camera mode through 1 to 8: after 8 it goes back to 1, and any value out of
         // range also resets to 1.
-        preference = (UserPrefs.currentCameraControl + 1);
+        var preference = UserPrefs.currentCameraControl + 1;
 
         if(preference > 8 || preference < 1)
         {
@@ -617,11 +615,9 @@ public class EventHandler : MonoBehaviour
     {
         int displayTime = challengeTimer;
 
-        int minutes = 0;
-        minutes = displayTime / 60;
+        int minutes = displayTime / 60;
 
-        int seconds = 0;
-        seconds = displayTime % 60;
+        int seconds = displayTime % 60;
 
         var minuteString = minutes.ToString();
         var secondString = seconds.ToString();
